@@ -1,0 +1,21 @@
+/*
+ * On a button click, writes both dropdowns' selected indices into the text. Only the placeholder
+ * dropdown is checked, and a value of -1 there shows the error instead.
+ */
+using TMPro;
+using UnityEngine;
+
+public class DropdownSample : MonoBehaviour
+{
+    [SerializeField] private TextMeshProUGUI text;
+    [SerializeField] private TMP_Dropdown dropdownWithoutPlaceholder;
+    [SerializeField] private TMP_Dropdown dropdownWithPlaceholder;
+
+    public void OnButtonClick()
+    {
+        text.text = dropdownWithPlaceholder.value > -1
+                ? "Selected values:\n" +
+                $"{dropdownWithoutPlaceholder.value} - {dropdownWithPlaceholder.value}"
+                : "Error: Please make a selection";
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Options : MonoBehaviour
+{
+    public void Voltar() {
+        SceneManager.LoadScene("MainMenu");   
+    }
+}
