@@ -17,6 +17,8 @@ namespace UnityEngine
         public static string sceneName;
         public static string message;
         public static int frameCount;
+        // How many scenes were laid out, for the host to see a load.
+        public static int loads;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<GameObject> toDestroy = new List<GameObject>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -51,6 +53,7 @@ namespace UnityEngine
             coroutines.Clear();
             Physics2D.touching.Clear();
             sceneName = name;
+            loads++;
             layout();
             return true;
         }
@@ -61,12 +64,12 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             AwakeAll(Active());
-            foreach (Component c in Components().Where(c => c.awoken && !c.started))
+            foreach (Component c in Components().Where(c => c.awoken && !c.hasStarted))
             {
-                c.started = true;
+                c.hasStarted = true;
                 Send(c, "Start");
             }
-            foreach (Component c in Components().Where(c => c.started))
+            foreach (Component c in Components().Where(c => c.hasStarted))
             {
                 Send(c, "Update");
             }
@@ -228,7 +231,7 @@ namespace UnityEngine
             {
                 Component k = (Component)c.Clone();
                 k.gameObject = copy;
-                k.awoken = k.started = false;
+                k.awoken = k.hasStarted = false;
                 k.Cloned();
                 copy.components.Add(k);
                 copies[c] = k;

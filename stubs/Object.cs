@@ -64,7 +64,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
-        internal bool awoken, started;
+        internal bool awoken, hasStarted;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public bool CompareTag(string value) => gameObject.CompareTag(value);
