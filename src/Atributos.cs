@@ -60,6 +60,7 @@ public class Atributos : MonoBehaviour
             if(ifKnockback)
             {
                 playerSeeRight = seeRight;
+                Knockback(playerSeeRight);
             }
             
         }

@@ -104,10 +104,12 @@ public class MovimentController : MonoBehaviour
     {   
         doubleJump = false;
         isDashing = false;
+        dashTime = startDashTime;
         dano = false;
         canUseAction = true;
         attacking = false;
         invincible = false;
+        invincibleTimer = invincibleTime;
         totalLife = Vida;
         Physics2D.IgnoreLayerCollision(3, 9, false);
         multPontos = 1f;
