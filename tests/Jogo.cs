@@ -58,4 +58,20 @@ public abstract class Jogo : IDisposable
         sessao.Frames(2f);
         return atributos;
     }
+
+    // The open panels but the player's screen and the tutorial, in the order of the layout.
+    protected static string Abertos()
+        => string.Join(",", Cenas.paineis.Where(p => p && p.activeInHierarchy && p.name != "TelaPlayer" && p.name != "Tutorial").Select(p => p.name));
+
+    // Runs frames until the condition holds or the time is up; gives back the time it took.
+    protected static float Esperar(Sessao sessao, Func<bool> condicao, float maximo)
+    {
+        float tempo = 0f;
+        while (!condicao() && tempo < maximo)
+        {
+            sessao.Frames(Sessao.Passo);
+            tempo += Sessao.Passo;
+        }
+        return tempo;
+    }
 }

@@ -20,7 +20,7 @@ public class MenuTests : Jogo
         for (int i = 0; i < passos.GetLength(0); i++)
         {
             sessao.Executar("click MenuPrincipalManager." + passos[i, 0]);
-            Assert.Equal(passos[i, 1], string.Join(",", Cenas.paineis.Where(p => p.activeInHierarchy).Select(p => p.name)));
+            Assert.Equal(passos[i, 1], Abertos());
         }
     }
 

@@ -76,12 +76,7 @@ public class PlayerTests : Jogo
         Assert.Equal(180f, player.Vida);
         Assert.True(player.transform.position.x < -0.5f, "knocked away from the ghost");
         Assert.False(fantasma.GetComponent<CircleCollider2D>().enabled);
-        float invencivel = 0.3f;
-        while (player.invincible)
-        {
-            sessao.Frames(0.02f);
-            invencivel += 0.02f;
-        }
+        float invencivel = 0.3f + Esperar(sessao, () => !player.invincible, 5f);
         Assert.True(invencivel >= player.invincibleTime, "invincible for " + invencivel);
         sessao.Frames(0.02f);
         Assert.True(fantasma.GetComponent<CircleCollider2D>().enabled);
