@@ -63,11 +63,9 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         internal bool awoken, hasStarted;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public bool CompareTag(string value) => gameObject.CompareTag(value);
         // Called on a copy made by Instantiate, to give it state of its own.
         internal virtual void Cloned() { }
     }
