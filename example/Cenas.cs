@@ -99,7 +99,7 @@ public static class Cenas
         Objeto("Fundo").AddComponent<SpriteRenderer>().gameObject.AddComponent<InfiniteBackground>();
         GameObject chao = Objeto("Chao", null, 0f, -1f);
         chao.layer = LayerChao;
-        chao.AddComponent<Collider2D>().size = new Vector2(60f, 2f);
+        chao.AddComponent<Collider2D>().size = new Vector2(400f, 2f);
 
         GameObject canvas = Objeto("Canvas");
         GameObject telaPlayer = Painel("TelaPlayer", canvas.transform, true);
