@@ -100,8 +100,8 @@ public class WaveTests : Jogo
         Assert.Equal(21f, Math.Abs(fantasma.position.x));
         Assert.InRange(Esperar(sessao, () => !fantasma, 20f), 13f, 15f);
 
-        Esperar(sessao, () => Engine.Find<batFly>().Any(), 16f);
-        Transform morcego = Um<batFly>().transform;
+        Esperar(sessao, () => Engine.Find<batFly>().Any(b => b.transform.position.x == b.spawnPosition.x), 16f);
+        Transform morcego = Engine.Find<batFly>().First(b => b.transform.position.x == b.spawnPosition.x).transform;
         float x = morcego.position.x;
         sessao.Frames(1f);
         Assert.Equal(5f, Math.Abs(morcego.position.x - x), 1);
