@@ -13,10 +13,8 @@ namespace UnityEngine
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
-    public struct AnimatorStateInfo
-    {
-        public string name;
-    }
+    // Handed to the behaviours, which read nothing from it.
+    public struct AnimatorStateInfo { }
 
     // A named state with its behaviours; with a length, it goes on to the next state after that
     // much scaled time.
@@ -99,7 +97,7 @@ namespace UnityEngine
             }
             foreach (StateMachineBehaviour b in current.behaviours)
             {
-                b.OnStateUpdate(this, new AnimatorStateInfo { name = current.name }, 0);
+                b.OnStateUpdate(this, default, 0);
             }
         }
 
@@ -109,7 +107,7 @@ namespace UnityEngine
             {
                 foreach (StateMachineBehaviour b in current.behaviours)
                 {
-                    b.OnStateExit(this, new AnimatorStateInfo { name = current.name }, 0);
+                    b.OnStateExit(this, default, 0);
                 }
             }
             current = state;
@@ -117,7 +115,7 @@ namespace UnityEngine
             timeInState = 0f;
             foreach (StateMachineBehaviour b in state.behaviours)
             {
-                b.OnStateEnter(this, new AnimatorStateInfo { name = state.name }, 0);
+                b.OnStateEnter(this, default, 0);
             }
         }
     }

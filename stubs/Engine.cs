@@ -16,7 +16,7 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static string sceneName;
         public static string message;
-        public static int frameCount;
+        private static int frameCount;
         // How many scenes were laid out, for the host to see a load.
         public static int loads;
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -24,7 +24,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static string sceneToLoad;
 
-        public static IEnumerable<GameObject> Active() => objects.Where(o => o.activeInHierarchy && !o.destroyed).ToList();
+        internal static IEnumerable<GameObject> Active() => objects.Where(o => o.activeInHierarchy && !o.destroyed).ToList();
         public static IEnumerable<T> Find<T>() => objects.Where(o => !o.destroyed).SelectMany(o => o.components.OfType<T>()).ToList();
 
         // Takes an object and its children out of the scene: frames never run it and Find never finds it.

@@ -12,7 +12,7 @@ public class EnemyTests : Jogo
         sessao.Frames(0.1f);
         GameObject inimigo = spawner.spawnedEnemies[0];
         Atributos atributos = inimigo.GetComponent<Atributos>();
-        float prefab = spawner.enemies.First(e => inimigo.name.StartsWith(e.enemyPrefab.name)).enemyPrefab.GetComponent<Atributos>().maxLife;
+        float prefab = Origem(inimigo).enemyPrefab.GetComponent<Atributos>().maxLife;
         Assert.Equal(prefab + spawner.currWave * 2, atributos.vida);
         Assert.Contains("life " + atributos.vida, sessao.Tela());
 

@@ -45,6 +45,10 @@ public abstract class Jogo : IDisposable
         return inimigos;
     }
 
+    // The wave's entry for a spawned enemy, found by the prefab's name.
+    protected static Enemy Origem(GameObject inimigo)
+        => Um<WaveSpawner>().enemies.First(e => inimigo.name.StartsWith(e.enemyPrefab.name));
+
     // Puts a copy of the prefab on the ground at x, as the spawner does.
     protected static GameObject Criar(GameObject prefab, float x)
         => Object.Instantiate(prefab, new Vector3(x, prefab.GetComponent<Collider2D>().size.y / 2f, 0f), Quaternion.identity);

@@ -12,7 +12,7 @@ public class WaveTests : Jogo
         Sessao sessao = new Sessao("Wave");
         WaveSpawner spawner = Um<WaveSpawner>();
         sessao.Frames(spawner.waveDuration);
-        int gasto = spawner.spawnedEnemies.Sum(e => spawner.enemies.First(i => e.name.StartsWith(i.enemyPrefab.name)).cost);
+        int gasto = spawner.spawnedEnemies.Sum(e => Origem(e).cost);
         Assert.True(gasto <= 10 && 10 - gasto < spawner.enemies.Min(i => i.cost), "spent " + gasto);
         Assert.False(Mostra("UpgradeTela"));
 
