@@ -18,9 +18,8 @@ public class DanoGhost : MonoBehaviour
         if(playerMoviment.dano)
         {
             playerMoviment.canUseAction = false;
-            playerMoviment.knockbackTime -= Time.deltaTime;
 
-            if(playerMoviment.knockbackTime <= 0)
+            if(playerMoviment.knockbackCounter <= 0)
             {
                 playerMoviment.dano = false;
                 playerMoviment.knockbackTime = 0.2f;

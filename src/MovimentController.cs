@@ -168,6 +168,10 @@ public class MovimentController : MonoBehaviour
 
             knockbackCounter -= Time.deltaTime;
             knockbackTimeTwo -= Time.deltaTime;
+            if (knockbackCounter <= 0f) {
+                dano = false;
+                knockbackTimeTwo = 0.1f;
+            }
         }
         else {
             Physics2D.IgnoreLayerCollision(3, 9, true);
@@ -178,7 +182,7 @@ public class MovimentController : MonoBehaviour
                 isFly = true;
             }
 
-            if (!isFly) {
+            if (!isFly && Vida > 0f) {
                 canUseAction = true;
             }
         }

@@ -16,11 +16,11 @@ public class SoundController : MonoBehaviour
     public float effectsVolumeController;
 
     public void Awake() {
-        Debug.Log("VolumeMusical: " + PlayerPrefs.GetFloat("volumeMusical"));
-        musicaSlider.value = PlayerPrefs.GetFloat("volumeMusical");
-        musicaVolumeController = PlayerPrefs.GetFloat("volumeMusical");
-        effectsSlider.value = PlayerPrefs.GetFloat("volumeEffects");
-        effectsVolumeController = PlayerPrefs.GetFloat("volumeEffects");
+        Debug.Log("VolumeMusical: " + PlayerPrefs.GetFloat("volumeMusical", 1f));
+        musicaSlider.value = PlayerPrefs.GetFloat("volumeMusical", 1f);
+        musicaVolumeController = PlayerPrefs.GetFloat("volumeMusical", 1f);
+        effectsSlider.value = PlayerPrefs.GetFloat("volumeEffects", 1f);
+        effectsVolumeController = PlayerPrefs.GetFloat("volumeEffects", 1f);
     }
 
     public void Update() {

@@ -38,6 +38,10 @@ public class TelaController : MonoBehaviour
     }
 
     public void AbrirConfig() {
+        // COM O TEMPO PARADO POR OUTRA TELA (MORTE, REINICIAR OU UPGRADE) O ESC NAO RETOMA O JOGO
+        if (Time.timeScale == 0f && !telaConfig.activeSelf && !telaResolution.activeSelf && !telaSound.activeSelf && !telaQuality.activeSelf) {
+            return;
+        }
         telaConfig.SetActive(!telaConfig.activeSelf);
         if (Time.timeScale == 0f) {
             pause = false;

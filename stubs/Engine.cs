@@ -286,7 +286,7 @@ namespace UnityEngine
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static string GetString(string key) => Values.TryGetValue(key, out string v) ? v : "";
         public static int GetInt(string key) => int.TryParse(GetString(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : 0;
-        public static float GetFloat(string key) => float.TryParse(GetString(key), NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : 0f;
+        public static float GetFloat(string key, float defaultValue = 0f) => float.TryParse(GetString(key), NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
         public static void SetInt(string key, int value) => SetString(key, value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => SetString(key, value.ToString(CultureInfo.InvariantCulture));
 

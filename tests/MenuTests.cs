@@ -52,6 +52,7 @@ public class MenuTests : Jogo
         Sessao sessao = new Sessao("SampleScene");
         SoundController som = Um<SoundController>();
         AudioSource musica = Engine.Find<AudioSource>().First(a => a.gameObject.name == "Musica");
+        Assert.Equal(new[] { 1f, 1f, 1f }, new[] { som.musicaSlider.value, som.effectsSlider.value, musica.volume });
         sessao.Executar("click SoundController.VolumeMusical 0.5");
         Assert.Equal(0.5f, musica.volume);
 

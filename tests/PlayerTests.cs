@@ -84,9 +84,18 @@ public class PlayerTests : Jogo
         Atributos atributos = Parado(slime, sessao);
         float x = player.transform.position.x;
         atributos.transform.position = new Vector3(x - 0.8f, 0.5f, 0f);
-        sessao.Frames(0.3f);
+        Criar(slime, 40f);
+        Criar(slime, -40f);
+        Esperar(sessao, () => player.dano, 1f);
+        Assert.InRange(Esperar(sessao, () => !player.dano, 1f), player.knockbackTime - 0.03f, player.knockbackTime + 0.03f);
         Assert.Equal(160f, player.Vida);
         Assert.True(player.transform.position.x > x + 0.5f, "knocked away from the slime");
+
+        sessao.Frames(2f);
+        atributos.transform.position = player.transform.position + new Vector3(-0.8f, -0.5f, 0f);
+        Esperar(sessao, () => player.dano, 1f);
+        Engine.Find<Dano>().ToList().ForEach(d => Object.Destroy(d.gameObject));
+        Assert.True(Esperar(sessao, () => !player.dano, 1f) < 1f, "the knockback ends with no enemy left");
     }
 
     [Fact]
@@ -106,7 +115,9 @@ public class PlayerTests : Jogo
         sessao.Frames(0.1f);
         Assert.Contains("sounds: morte", sessao.Tela());
         Assert.False(Mostra("telaDeath"));
-        sessao.Frames(1.2f);
+        sessao.Executar("Horizontal=-1");
+        Assert.Equal(7f, player.transform.localScale.x);
+        sessao.Frames(0.9f);
         Assert.True(Mostra("telaDeath"));
         Assert.Contains("paused", sessao.Tela());
     }

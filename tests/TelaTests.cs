@@ -37,6 +37,8 @@ public class TelaTests : Jogo
         Sessao sessao = new Sessao("Wave");
         sessao.Executar("R");
         Assert.Equal((0f, "telaReiniciar"), (Time.timeScale, Abertos()));
+        sessao.Executar("Escape");
+        Assert.Equal((0f, "telaReiniciar"), (Time.timeScale, Abertos()));
         sessao.Executar("click UndoMenu.fecharTelaReiniciar");
         Assert.Equal((1f, ""), (Time.timeScale, Abertos()));
 
