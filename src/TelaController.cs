@@ -38,7 +38,7 @@ public class TelaController : MonoBehaviour
     }
 
     public void AbrirConfig() {
-        // COM O TEMPO PARADO POR OUTRA TELA (MORTE, REINICIAR OU UPGRADE) O ESC NAO RETOMA O JOGO
+        // COM O TEMPO PARADO POR OUTRA TELA (MORTE, REINICIAR OU UPGRADE) O ESC NÃO RETOMA O JOGO
         if (Time.timeScale == 0f && !telaConfig.activeSelf && !telaResolution.activeSelf && !telaSound.activeSelf && !telaQuality.activeSelf) {
             return;
         }
