@@ -126,8 +126,8 @@ public class SamuraiController : MonoBehaviour
             MovimentController playerMoviment = playerHit.GetComponent<MovimentController>();
             if(playerMoviment != null)
             {
-                int num = Random.Range(1, 11);
-                if(num <= 6)
+                int attackRoll = Random.Range(1, 11);
+                if(attackRoll <= 6)
                 {
                     if(playerMoviment.invincible == false)
                     {
@@ -137,7 +137,7 @@ public class SamuraiController : MonoBehaviour
                     animator.SetTrigger("attackOne");
                     
                 }
-                if(num > 6)
+                if(attackRoll > 6)
                 {
                     if(playerMoviment.invincible == false)
                     {

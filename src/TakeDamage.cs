@@ -9,17 +9,17 @@ public class TakeDamage : StateMachineBehaviour
 {
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        int aux = UnityEngine.Random.Range(1, 4);
+        int hurtSound = UnityEngine.Random.Range(1, 4);
 
-        if (aux == 1)
+        if (hurtSound == 1)
         {
             MovimentController.instance.audioS.clip = MovimentController.instance.takeDamage1Sound;
         }
-        if (aux == 2)
+        if (hurtSound == 2)
         {
             MovimentController.instance.audioS.clip = MovimentController.instance.takeDamage2Sound;
         }
-        if (aux == 3)
+        if (hurtSound == 3)
         {
             MovimentController.instance.audioS.clip = MovimentController.instance.takeDamage3Sound;
         }
