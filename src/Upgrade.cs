@@ -148,8 +148,7 @@ public class Upgrade : MonoBehaviour
     /// </summary>
     public float RandomUpgrade(int idEffect, TMP_Text nomeOption, Image imageOption, TMP_Text descOption)
     {
-        float quantidade;
-        quantidade = 0;
+        float quantidade = 0;
 
 
         if (idEffect == 1) //Vida
