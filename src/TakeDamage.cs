@@ -2,14 +2,13 @@
  * On entering the animator state, draws 1 to 3 (the integer Range excludes 4), picks one of three
  * hurt clips and plays it on the player's shared AudioSource, replacing whatever clip it held.
  */
-using System;
 using UnityEngine;
 
 public class TakeDamage : StateMachineBehaviour
 {
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        int hurtSound = UnityEngine.Random.Range(1, 4);
+        int hurtSound = Random.Range(1, 4);
 
         if (hurtSound == 1)
         {

@@ -124,10 +124,10 @@ public class Upgrade : MonoBehaviour
         {
             //Atualizar as variaveis
       
-            idEffect1 = UnityEngine.Random.Range(1, 6);
-            idEffect2 = UnityEngine.Random.Range(1, 6);
-            idEffect3 = UnityEngine.Random.Range(1, 6);
-            idEffect4 = UnityEngine.Random.Range(1, 6);
+            idEffect1 = Random.Range(1, 6);
+            idEffect2 = Random.Range(1, 6);
+            idEffect3 = Random.Range(1, 6);
+            idEffect4 = Random.Range(1, 6);
 
             quantidadeEfeito1 = RandomUpgrade(idEffect1, nomeOption1, imageOption1, descOption1);
             quantidadeEfeito2 = RandomUpgrade(idEffect2, nomeOption2, imageOption2, descOption2);
@@ -154,7 +154,7 @@ public class Upgrade : MonoBehaviour
         if (idEffect == 1) //Vida
         {
             //10 até 50 %
-            quantidade = UnityEngine.Random.Range(10, 50);
+            quantidade = Random.Range(10, 50);
 
             nomeOption.text = "+Vida";
             imageOption.sprite = Vida;
@@ -165,7 +165,7 @@ public class Upgrade : MonoBehaviour
         if (idEffect == 2) //Pontos
         {
             //5 até 15 %
-            quantidade = UnityEngine.Random.Range(5, 15);
+            quantidade = Random.Range(5, 15);
 
             nomeOption.text = "Pontos";
             imageOption.sprite = Pontos;
@@ -174,7 +174,7 @@ public class Upgrade : MonoBehaviour
         if (idEffect == 3) //Força
         {
             //10 até 50 %
-            quantidade = UnityEngine.Random.Range(10, 50);
+            quantidade = Random.Range(10, 50);
 
             nomeOption.text = "+Força";
             imageOption.sprite = Forca;
@@ -183,7 +183,7 @@ public class Upgrade : MonoBehaviour
         if (idEffect == 4) //Curar vida
         {
             //50 até 70 %
-            quantidade = UnityEngine.Random.Range(50, 70);
+            quantidade = Random.Range(50, 70);
             nomeOption.text = "Curar Vida";
             imageOption.sprite = CurarVida;
             descOption.text = "Restaura a vida em " + quantidade.ToString() + "% (" + (player.totalLife * (quantidade / 100)).ToString() + ")";
@@ -191,7 +191,7 @@ public class Upgrade : MonoBehaviour
         if (idEffect == 5) //Armadura
         {
             //80 até 120 pontos
-            quantidade = UnityEngine.Random.Range(80, 121);
+            quantidade = Random.Range(80, 121);
             nomeOption.text = "Proteção";
             imageOption.sprite = Armadura;
             descOption.text = "Concede uma forte armadura capaz de absorver o dano que for causado (Acumulativo) ("+quantidade.ToString()+")";
